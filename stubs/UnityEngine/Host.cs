@@ -46,9 +46,10 @@ namespace UnityEngine {
 			Time.realtimeSinceStartup += Step;
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
+			var due = routines.ToArray();
 			Each(null, true);
 			Each("Update", true);
-			foreach (var r in routines.ToArray())
+			foreach (var r in due)
 				if (r.owner.dead || !Next(r.routine))
 					routines.Remove(r);
 			Each("LateUpdate", true);
@@ -134,7 +135,7 @@ namespace UnityEngine {
 
 		static void Fail(Exception e) {
 			e = e.InnerException ?? e;
-			Debug.Log(e.GetType().Name + ": " + e.Message);
+			Debug.Log(e.GetType().Name + " in " + e.TargetSite?.DeclaringType + "." + e.TargetSite?.Name + ": " + e.Message);
 		}
 	}
 }

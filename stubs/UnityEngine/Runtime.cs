@@ -1,6 +1,6 @@
 /*
  * Stand-in for Unity's time, application, settings, assets, log, downloads and Android bridge:
- * the log is Host.Log and the console, settings live in memory for the run, and a missing
+ * the log is Host.Log, settings live in memory for the run, and a missing
  * texture, sound or skin is a blank placeholder.
  */
 using System;
@@ -53,10 +53,7 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static void Log(object message) {
-			Host.Log.Add(message + string.Empty);
-			Console.WriteLine(message);
-		}
+		public static void Log(object message) { Host.Log.Add(message + string.Empty); }
 	}
 
 	// Downloads in its constructor; a coroutine that yields it resumes the next frame.
