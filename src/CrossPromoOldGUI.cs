@@ -39,6 +39,11 @@ public class CrossPromoOldGUI : MonoBehaviour
 		hide = true;
 		hide = false;
 		yield return null;
+		WWW www = new WWW(crossPromoXMLUrlAndroid);
+		yield return www;
+		XmlDocument xml = new XmlDocument();
+		xml.LoadXml(www.text);
+		ProcessGames(xml.DocumentElement.ChildNodes);
 	}
 
 	void ProcessGames(XmlNodeList nodes)

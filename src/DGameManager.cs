@@ -44,8 +44,6 @@ public class DGameManager : MonoBehaviour
 	{
 		util = Utility.instance;
 		
-		m_audio = gameObject.GetComponent<AudioSource>();
-		
 		car = GameObject.FindGameObjectWithTag("car").transform;
 		
 		maxCoins = GameObject.FindGameObjectsWithTag("Coin").Length;
@@ -54,6 +52,7 @@ public class DGameManager : MonoBehaviour
 
 		gameObject.AddComponent<MenuIngame>();
 		gameObject.AddComponent<AudioSource>();
+		m_audio = gameObject.GetComponent<AudioSource>();
 
 		coinPickupSound = Resources.Load("CoinPickUp",typeof(AudioClip)) as AudioClip;
 		crossPromo = Resources.Load("CrossPromo",typeof(GameObject)) as GameObject;

@@ -80,6 +80,8 @@ public class LeftRight : MonoBehaviour
 		{
 			return;
 		}
+		GUI.DrawTexture(new Rect(xC, yC, widthC, widthC), left);
+		GUI.DrawTexture(new Rect(xC + widthC * 2, yC, widthC, widthC), right);
 	}
 	}
 }

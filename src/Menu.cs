@@ -72,6 +72,10 @@ public abstract class Menu : MonoBehaviour {
 
 	public void DrawFreeGame(Rect r) {
 		if(!amazon) {
+			GUI.DrawTexture(r, gameIcon);
+			if( GUI.Button(r, string.Empty) ) {
+				Application.OpenURL(gameLink);
+			}
 		}
 	}
 

@@ -45,6 +45,8 @@ public class UpDown : MonoBehaviour {
 
 	void OnGUI() {
 		if(Time.timeScale != 0) {
+			GUI.DrawTexture(new Rect(xC, yC, widthC, widthC), up);
+			GUI.DrawTexture(new Rect(xC, yC + widthC * 2, widthC, widthC), down);
 		}
 	}
 }
