@@ -32,8 +32,9 @@ public static class Scenes
 				manager.AddComponent<MenuHandler>();
 
 				var car = new GameObject("Car") { tag = "car" };
-				new GameObject("Camera").transform.parent = car.transform;
-				GameObject.Find("Camera").AddComponent<SmoothFollow>();
+				var camera = new GameObject("Camera");
+				camera.transform.parent = car.transform;
+				camera.AddComponent<SmoothFollow>();
 				for(int c = 0; c < 3; c++)
 					new GameObject("Coin") { tag = "Coin" };
 
@@ -52,8 +53,9 @@ public static class Scenes
 				// What the level's own spawners would make: the camera rig and the ball.
 				new GameObject("CamControl(Clone)");
 				new GameObject("ball(Clone)");
-				new GameObject("Ground").AddComponent<Renderer>();
-				GameObject.Find("Ground").AddComponent<TexturePan>();
+				var ground = new GameObject("Ground");
+				ground.AddComponent<Renderer>();
+				ground.AddComponent<TexturePan>();
 
 				if(first)
 				{
