@@ -26,6 +26,9 @@ public class Utility : MonoBehaviour {
 		if(loadingAd) {
 			Time.timeScale = 0;
 			t2 = Time.realtimeSinceStartup - t;
+			if(interstitial != null && interstitial.IsLoaded()) {
+				interstitial.Show();
+			}
 			if(Time.realtimeSinceStartup - t > 5) {
 				loadingAd = false;
 				loading = false;
@@ -126,7 +129,6 @@ public class Utility : MonoBehaviour {
 			interstitial.Show();
 		} else {
 			this.LoadInterstitial();
-			interstitial.Show();
 		}
 	}
 

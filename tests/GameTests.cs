@@ -135,10 +135,10 @@ public class GameTests
 		Host.Frame();
 		Assert.NotNull(Shown("Texture", "Loading"));
 		Assert.Equal("Level 1", Host.SceneName);
-		Assert.Equal(1, Count("interstitial loaded"));
+		Assert.Equal(1, Count("interstitial requested"));
 		Escape();
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.Equal(1, Count("interstitial loaded"));
+		Assert.Equal(1, Count("interstitial requested"));
 	}
 
 	[Fact]
@@ -162,6 +162,7 @@ public class GameTests
 		ClickTexture("Reload");
 		Assert.NotSame(manager, DGameManager.instance);
 		Assert.Equal(2, Application.loadedLevel);
+		Frames(25);
 		Assert.Contains("interstitial shown", Host.Log);
 	}
 
@@ -178,6 +179,7 @@ public class GameTests
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Assert.False(manager.GetComponent<MenuIngame>().enabled);
 		Assert.Contains("SendMessage DisableCarScript has no receiver!", Host.Log);
+		Frames(25);
 		Assert.Contains("interstitial shown", Host.Log);
 		Assert.Null(GameObject.Find("MobileControls"));
 		Utility.instance.LoadLevel(1);
@@ -196,8 +198,8 @@ public class GameTests
 		Assert.Equal("0:00", DGameManager.instance.FormatedTime());
 		DGameManager.instance.LevelCleared();
 		Assert.Null(GameObject.Find("GameManager").GetComponent<MenuCleared>());
-		Assert.Equal(1, Count("interstitial shown"));
 		Frames(102);
+		Assert.Equal(1, Count("interstitial shown"));
 		Assert.NotNull(Shown("Label", "Game Over!"));
 		Assert.NotNull(Shown("Button", "Main Menu"));
 		Assert.NotNull(Shown("Button", "More Games"));
@@ -235,6 +237,7 @@ public class GameTests
 		Level(2);
 		Utility.instance.Interstitial();
 		Frames(97);
+		Assert.Equal(1, Count("interstitial shown"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Shown("Button", "More Games").Enabled);
 		Frames(4);
@@ -242,11 +245,11 @@ public class GameTests
 		Assert.Equal(1, Count("interstitial destroyed"));
 		Utility.instance.Interstitial();
 		Host.Frame();
-		int loads = Count("interstitial loaded");
+		int loads = Count("interstitial requested");
 		Host.Focus(true);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(2, Count("interstitial destroyed"));
-		Assert.Equal(loads + 1, Count("interstitial loaded"));
+		Assert.Equal(loads + 1, Count("interstitial requested"));
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 /*
  * Stand-in for the ad SDK, compiled with the game: no real ads and no network; each call writes
- * what it did to the log.
+ * what it did to the log. An interstitial is ready one second (real time) after its request, and
+ * shows once.
  */
 using UnityEngine;
 
@@ -16,17 +17,27 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class InterstitialAd {
-		bool loaded;
+		bool requested;
+		float readyAt;
 
 		public InterstitialAd(string adUnitId) { }
 
 		public void LoadAd(AdRequest request) {
-			loaded = true;
-			Debug.Log("interstitial loaded");
+			requested = true;
+			readyAt = Time.realtimeSinceStartup + 1;
+			Debug.Log("interstitial requested");
 		}
 
-		public bool IsLoaded() { return loaded; }
-		public void Show() { Debug.Log("interstitial shown"); }
+		public bool IsLoaded() { return requested && Time.realtimeSinceStartup >= readyAt; }
+
+		public void Show() {
+			if(!IsLoaded()) {
+				Debug.Log("interstitial not ready");
+				return;
+			}
+			requested = false;
+			Debug.Log("interstitial shown");
+		}
 		public void Destroy() { Debug.Log("interstitial destroyed"); }
 	}
 
