@@ -17,27 +17,27 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class InterstitialAd {
-		bool requested;
-		float readyAt;
+		// When the requested ad is ready; never while none is requested.
+		float readyAt = float.PositiveInfinity;
 
 		public InterstitialAd(string adUnitId) { }
 
 		public void LoadAd(AdRequest request) {
-			requested = true;
 			readyAt = Time.realtimeSinceStartup + 1;
 			Debug.Log("interstitial requested");
 		}
 
-		public bool IsLoaded() { return requested && Time.realtimeSinceStartup >= readyAt; }
+		public bool IsLoaded() { return Time.realtimeSinceStartup >= readyAt; }
 
 		public void Show() {
 			if(!IsLoaded()) {
 				Debug.Log("interstitial not ready");
 				return;
 			}
-			requested = false;
+			readyAt = float.PositiveInfinity;
 			Debug.Log("interstitial shown");
 		}
+
 		public void Destroy() { Debug.Log("interstitial destroyed"); }
 	}
 
