@@ -76,7 +76,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J1_MainMenuDrawsItsButtonsAndMakesOneMusicThatSurvives()
+	public void MainMenuDrawsItsButtonsAndMakesOneMusicThatSurvives()
 	{
 		Start();
 		Assert.NotNull(Shown("Texture", "Logo"));
@@ -95,7 +95,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J2_CreditsOpenTheirLinksAndBackShowsTheMenu()
+	public void CreditsOpenTheirLinksAndBackShowsTheMenu()
 	{
 		Start();
 		Click("Credit");
@@ -111,7 +111,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_LevelSelectionOpensLevelsUpToSavedProgress()
+	public void LevelSelectionOpensLevelsUpToSavedProgress()
 	{
 		Start();
 		PlayerPrefs.SetInt("level", 3);
@@ -127,7 +127,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J4_LevelButtonLoadsTheLevelBehindTheOverlay()
+	public void LevelButtonLoadsTheLevelBehindTheOverlay()
 	{
 		Start();
 		Click("Play");
@@ -142,7 +142,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J5_LevelCountsTimeDownAndDrawsTheInGameMenu()
+	public void LevelCountsTimeDownAndDrawsTheInGameMenu()
 	{
 		Level(2);
 		var manager = DGameManager.instance;
@@ -167,7 +167,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J6_LastCoinClearsTheLevelAndKeepsTheHighestProgress()
+	public void LastCoinClearsTheLevelAndKeepsTheHighestProgress()
 	{
 		Level(2);
 		var manager = GameObject.Find("GameManager");
@@ -189,7 +189,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_TimeUpEndsTheGameOnceAndRetryReloads()
+	public void TimeUpEndsTheGameOnceAndRetryReloads()
 	{
 		Level(2);
 		DGameManager.instance.time = 0.1f;
@@ -209,7 +209,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J8_ClearedMenuLeadsToTheNextLevelAndTheMainMenu()
+	public void ClearedMenuLeadsToTheNextLevelAndTheMainMenu()
 	{
 		Level(2);
 		ClearLevel();
@@ -232,7 +232,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J9_InterstitialFreezesTheGameForFiveSecondsOrUntilFocus()
+	public void InterstitialFreezesTheGameForFiveSecondsOrUntilFocus()
 	{
 		Level(2);
 		Utility.instance.Interstitial();
@@ -253,7 +253,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J10_ControlsScreenPausesLevelOneUntilStart()
+	public void ControlsScreenPausesLevelOneUntilStart()
 	{
 		Level(1);
 		Assert.Equal(0, Time.timeScale);
@@ -266,7 +266,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J11_SpeakerButtonMutesAndUnmutesTheMusic()
+	public void SpeakerButtonMutesAndUnmutesTheMusic()
 	{
 		Start();
 		var music = GameObject.Find("Music(Clone)").GetComponent<AudioSource>();
@@ -281,7 +281,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J12_EscapeGoesToTheMainMenuThenQuits()
+	public void EscapeGoesToTheMainMenuThenQuits()
 	{
 		Level(2);
 		Escape();
@@ -293,7 +293,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J13_StoreButtonsOpenTheirPages()
+	public void StoreButtonsOpenTheirPages()
 	{
 		Start();
 		var menu = GameObject.Find("Menu").GetComponent<MenuMain>();
@@ -310,7 +310,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J14_CrossPromoShowsOneDownloadedGameAndOpensItsLink()
+	public void CrossPromoShowsOneDownloadedGameAndOpensItsLink()
 	{
 		var dir = Directory.CreateTempSubdirectory().FullName;
 		var games = "";
@@ -338,7 +338,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J15_TouchSquaresSteerAndShowTheirArrows()
+	public void TouchSquaresSteerAndShowTheirArrows()
 	{
 		Level(2);
 		var leftRight = GameObject.Find("MobileControls").GetComponent<LeftRight>();
@@ -367,7 +367,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J16_JoystickSendsItsXToTheCameraAfterSetup()
+	public void JoystickSendsItsXToTheCameraAfterSetup()
 	{
 		Level(2);
 		var camera = GameObject.Find("CamControl(Clone)").AddComponent<Receiver>();
@@ -380,7 +380,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J17_JoystickTapShootsOncePerTap()
+	public void JoystickTapShootsOncePerTap()
 	{
 		Level(2);
 		var ball = GameObject.Find("ball(Clone)").AddComponent<Receiver>();
@@ -396,7 +396,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_CameraFollowsTheCarFromBehindAndAbove()
+	public void CameraFollowsTheCarFromBehindAndAbove()
 	{
 		Level(2);
 		var car = GameObject.Find("Car").transform;
@@ -416,7 +416,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J19_TextureScrollsWithGameTime()
+	public void TextureScrollsWithGameTime()
 	{
 		Level(2);
 		Frames(10);
@@ -426,7 +426,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J20_MenuHandlerAddsAndRemovesMenus()
+	public void MenuHandlerAddsAndRemovesMenus()
 	{
 		Level(2);
 		var manager = GameObject.Find("GameManager");
@@ -441,7 +441,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J21_BannerIsLoadedShownHiddenAndDestroyed()
+	public void BannerIsLoadedShownHiddenAndDestroyed()
 	{
 		Start();
 		var music = GameObject.Find("Music(Clone)");
