@@ -50,11 +50,11 @@ public class CrossPromoOldGUI : MonoBehaviour
 	{
 		// Flooring a value from 1.0 up to just under 3.99 gives id 1, 2 or 3; for example 2.7
 		// selects the node with id 2.
-		double RKey = Math.Floor (UnityEngine.Random.Range (1.0f, 3.99f));
+		double randomId = Math.Floor (UnityEngine.Random.Range (1.0f, 3.99f));
 
 		foreach (XmlNode node in nodes) {
 
-			if (RKey == Convert.ToInt16 (node.Attributes.GetNamedItem ("id").Value)) {
+			if (randomId == Convert.ToInt16 (node.Attributes.GetNamedItem ("id").Value)) {
 				promoText = node.SelectSingleNode ("promoText").InnerText;
 				thumbURL = node.SelectSingleNode ("thumbURL").InnerText;
 				link = node.SelectSingleNode ("Link").InnerText;
