@@ -65,8 +65,8 @@ public class Utility : MonoBehaviour {
 		}
 	}
 	
-	void OnApplicationFocus(bool pauseStatus) {
-		if(loadingAd && pauseStatus) {
+	void OnApplicationFocus(bool hasFocus) {
+		if(loadingAd && hasFocus) {
 			loadingAd = false;
 			loading = false;
 			DestroyInterstitial();
