@@ -66,7 +66,7 @@ public class MenuMain : Menu {
 
 			r2 = new Rect(relWidth * 2.25f, relHeight * 2.5f, buttonWidth * 2.75f, buttonHeight * 2);
 
-			var x = GUI.skin.label.fontSize;
+			var oldFontSize = GUI.skin.label.fontSize;
 			GUI.skin.label.fontSize = (int)(0.0225f * Screen.width);
 			GUI.skin.button.fontSize = (int)(0.0225f * Screen.width);
 
@@ -83,8 +83,8 @@ public class MenuMain : Menu {
 				Application.OpenURL("http://creativecommons.org/licenses/by/3.0/");
 			}
 
-			GUI.skin.label.fontSize = x;
-			GUI.skin.button.fontSize = x;
+			GUI.skin.label.fontSize = oldFontSize;
+			GUI.skin.button.fontSize = oldFontSize;
 
 			r2 = new Rect(relWidth * 4, relHeight * 8, buttonWidth, buttonHeight);
 			GUI.DrawTexture(r2, button);
