@@ -47,10 +47,6 @@ public class MuteButton : Menu {
 			GUI.color = new Color(1, 1, 1, 1f);
 
 			GUI.skin = gS;
-			float x = 0, 
-			y = 0;
-			
-			var r = new Rect(x, y, buttonWidth, buttonHeight);
 		}
 	}
 }

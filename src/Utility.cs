@@ -49,7 +49,7 @@ public class Utility : MonoBehaviour {
 	}
 	
 	public void CrossPromo() {
-		var o = Instantiate(Resources.Load("CrossPromo", typeof(GameObject)) as GameObject) as GameObject;
+		Instantiate(Resources.Load("CrossPromo", typeof(GameObject)));
 	}
 	
 	void OnLevelWasLoaded(int i) {
