@@ -14,7 +14,7 @@ public class MuteButton : Menu {
 		buttonUnmute = Resources.Load("NoSound", typeof(Texture2D)) as Texture2D;
 		tex = buttonMute;
 
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void Update() {

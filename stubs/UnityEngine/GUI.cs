@@ -68,6 +68,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public struct Touch {
 		public Vector2 position;
 		public int tapCount;
